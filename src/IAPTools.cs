@@ -196,6 +196,9 @@ public class IAPTools : MonoBehaviour
 	}
 	
 	public void doBuyFailed(){
+		assign_broadcast_obj();
+		GameObject panel=(GameObject)Instantiate(Resources.Load("UI/Panel_jifei_not_succeed"));
+		panel.transform.parent=broadcast_obj.transform;
 	}
 	
 	public void initSellChannel(){	

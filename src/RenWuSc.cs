@@ -59,7 +59,17 @@ public class RenWuSc : MonoBehaviour {
 
 	public static void init()
 	{
-
+		GameStatic.R_Dragon=0;
+		GameStatic.R_gold=0;
+		GameStatic.R_Jy=0;
+		GameStatic.R_Ty=0;
+		GameStatic.R_Lr=0;
+		GameStatic.R_Yz=0;
+		GameStatic.R_power=0;
+		GameStatic.R_superhit=0;
+		GameStatic.R_Nodem=1;
+		GameStatic.R_DesZh=0;
+		GameStatic.R_addItem=0;
 	}
 
 	void FixedUpdate () {

@@ -53,7 +53,7 @@ public class playswich : MonoBehaviour {
 			MainInfro.whatPlayer="magic";
 		}
 		swichPlayer(MainInfro.whatPlayer);
-		PlayerPrefs.SetString(MainValue.PREPLAY, "warrior");
+		PlayerPrefs.SetString(MainValue.PREPLAY, MainInfro.whatPlayer);
 		InitState();
 		Main.FlashImage();
 	}
@@ -67,7 +67,7 @@ public class playswich : MonoBehaviour {
 			MainInfro.whatPlayer="warrior";
 		}
 		swichPlayer(MainInfro.whatPlayer);
-		PlayerPrefs.SetString(MainValue.PREPLAY, "acher");
+		PlayerPrefs.SetString(MainValue.PREPLAY, MainInfro.whatPlayer);
 		InitState();
 		Main.FlashImage();
 	}
@@ -78,7 +78,7 @@ public class playswich : MonoBehaviour {
 			MainInfro.whatPlayer="acher";
 		}
 		swichPlayer(MainInfro.whatPlayer);
-		PlayerPrefs.SetString(MainValue.PREPLAY, "magic");
+		PlayerPrefs.SetString(MainValue.PREPLAY, MainInfro.whatPlayer);
 		InitState();
 		Main.FlashImage();
 	}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MainButton {
+	public static bool isPanelSee=false;
+}
