@@ -71,7 +71,7 @@ namespace UnityEngine
 			StringBuilder text = new StringBuilder();
 			foreach (KeyValuePair<string, string> pair in values)
 				text.Append(pair.Key).Append('\t').Append(pair.Value).Append('\n');
-			File.WriteAllText(file, text.ToString(), Encoding.UTF8);
+			File.WriteAllText(file, text.ToString());
 		}
 	}
 }
