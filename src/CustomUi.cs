@@ -289,7 +289,7 @@ public class CustomUi : MonoBehaviour {
         else
         {
             CustomNum = MainInfro.Custom + 1;
-            SenceNum = CustomNum / 10 + 1;
+            SenceNum = (CustomNum - 1) / 10 + 1;
         }
 
         // Starting a stage needs at least one heart, unless hearts are infinite. Otherwise the

@@ -346,7 +346,7 @@ public class MainUi : MonoBehaviour {
 
     /// <summary>
     /// Moves the shown score toward the real score in steps of 1000, 100, 10 or 1 so it appears to
-    /// count up. A gap of exactly 1 is never closed.
+    /// count up.
     /// </summary>
     public void NowScourAdd()
     {
@@ -365,7 +365,7 @@ public class MainUi : MonoBehaviour {
             {
                 NowScour += 10;
             }
-            else if (temp > 1)
+            else if (temp >= 1)
             {
                 NowScour += 1;
             }

@@ -35,9 +35,9 @@ public class SkillMenuButton : MonoBehaviour {
 			if((MainInfro.GoldNumber>=UpGold)&&NowLv<2)
 			{
 				MainInfro.GoldNumber-=UpGold;//升级减少金币
+				PlayerPrefs.SetInt(MainValue.PREGOLD,MainInfro.GoldNumber);
 				MainInfro.AtkLv+=1;//攻击等级加一
 				NowLv=MainInfro.AtkLv;
-				// Gold is not written to PlayerPrefs on this path, unlike the other skills.
 				PlayerPrefs.SetInt(MainValue.PREATK,MainInfro.AtkLv);//记录攻击等级
 			}
 			else if(MainInfro.GoldNumber<UpGold)

@@ -38,10 +38,11 @@ public class TopMenuSc : MonoBehaviour
 										// This works out to now + 900 - (overdue - hearts*900)
 										// seconds, so the partial interval already elapsed while
 										// the game was closed is not lost.
-										MainInfro.Heart_SaveTime = (int)((DateTime.Now.AddMinutes (15).Ticks) / 10000000L) + startTime - TempHeartNum * 60 * 15;
+										MainInfro.Heart_SaveTime = (int)((DateTime.Now.AddMinutes (15).Ticks) / 10000000L) + startTime + TempHeartNum * 60 * 15;
 										PlayerPrefs.SetInt (MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
 										startTime = MainInfro.Heart_SaveTime - ((int)(System.DateTime.Now.Ticks / 10000000L));
 								}
+								PlayerPrefs.SetInt (MainValue.HEART_NUMBER, MainInfro.Heart_Number);
 						}
 						#endregion
 				} else if (startTime > 15*60) {

@@ -87,6 +87,16 @@ unsafe static class Play
 		return Host.FindAny(name);
 	}
 
+	public static T Get<T>(string name) where T : Component
+	{
+		return Find(name).GetComponent<T>();
+	}
+
+	public static bool Logged(string text)
+	{
+		return Log.Exists(line => line.Contains(text));
+	}
+
 	public static string Text(string name)
 	{
 		return Find(name).GetComponent<UILabel>().text;
