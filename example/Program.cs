@@ -33,11 +33,21 @@ public static class Program
 					Host.Frame();
 					break;
 				case "key":
-					Host.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+					KeyCode key;
+					if (!Enum.TryParse(arg, out key))
+					{
+						Console.WriteLine("> no key " + arg);
+						break;
+					}
+					Host.Press(key);
 					Host.Frame();
 					break;
 				case "wait":
-					Host.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+					float seconds;
+					if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+						Host.Run(seconds);
+					else
+						Console.WriteLine("> no time " + arg);
 					break;
 				case "show":
 					Console.WriteLine("> " + Show(arg));

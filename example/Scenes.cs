@@ -88,9 +88,7 @@ public static class Scenes
 		cb.label = Label("label", but);
 		Host.RegisterPrefab("CustomBut", but);
 
-		GameObject preload = Go("Preload", null);
-		preload.AddComponent<Preload>().Progress = Sprite("Progress", preload);
-		Host.RegisterPrefab("UI/Preload", preload);
+		Host.RegisterPrefab("UI/Preload", Loader("Preload", null));
 
 		GameObject heart = Go("heartadd", null);
 		HeartPanel(heart);
@@ -111,6 +109,13 @@ public static class Scenes
 		Host.RegisterPrefab("ahcer", Go("ahcer", null));
 		Host.RegisterPrefab("mgic", Go("mgic", null));
 		Host.BuildingPrefabs = false;
+	}
+
+	static GameObject Loader(string name, GameObject parent)
+	{
+		GameObject loader = Go(name, parent, parent == null);
+		loader.AddComponent<Preload>().Progress = Sprite("Progress", loader);
+		return loader;
 	}
 
 	static void HeartPanel(GameObject panel)
@@ -173,16 +178,12 @@ public static class Scenes
 			Button(name, mainMenu);
 		foreach (string name in new string[] { "Defen_Number", "Dargon_Number", "Skillban_Number", "Hpadd_Number" })
 			Label(name, mainMenu);
-		GameObject storyLoad = Go("Preload_story", bigMap, false);
-		storyLoad.AddComponent<Preload>().Progress = Sprite("Progress", storyLoad);
-		GameObject survivalLoad = Go("Preload_survival", bigMap, false);
-		survivalLoad.AddComponent<Preload>().Progress = Sprite("Progress", survivalLoad);
 		CustomsSc story = Add<CustomsSc>("Bu_Story", mainMenu);
 		story.style = CustomsSc.Style.Custom;
-		story.Preload = storyLoad;
+		story.Preload = Loader("Preload_story", bigMap);
 		CustomsSc survival = Add<CustomsSc>("Bu_Survival", mainMenu);
 		survival.style = CustomsSc.Style.Shengcun;
-		survival.Preload = survivalLoad;
+		survival.Preload = Loader("Preload_survival", bigMap);
 
 		Go("Midmenu", main);
 

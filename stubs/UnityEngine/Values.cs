@@ -66,7 +66,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape,
 		KeypadEnter
 	}
