@@ -34,6 +34,7 @@ public class BuildTests
 			Play.Click("fight_gift_ctrl_02_btn_close");
 		Play.Wait(46f);
 		Play.Click("Over_back");
+		Assert.Equal(210, MainInfro.GoldNumber);
 		Assert.Equal(2, Play.Saved(MainValue.CUSTOMSOUR + 1));
 		Assert.Equal(2, Play.Saved(MainValue.UNLOCKNUM));
 	}
