@@ -15,7 +15,7 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public Transform transform;
 
-		public GameObject(string name) : this(name, !Host.makingPrefab)
+		public GameObject(string name) : this(name, !Host.BuildingPrefabs)
 		{
 		}
 

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		public class Invocation
+		internal class Invocation
 		{
 			public MonoBehaviour owner;
 			public string method;
@@ -39,8 +39,6 @@ namespace UnityEngine
 		internal static AsyncOperation loading = null;
 		static double clock = 0;
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-
-		internal static bool makingPrefab { get { return BuildingPrefabs; } }
 
 		public static void UsePrefs(string path)
 		{
