@@ -42,8 +42,9 @@ public class CompletSc : MonoBehaviour {
 				MainInfro.Start_Number+=RenWuSc.isComplet-old;
 				MainInfro.Rank=MainInfro.Start_Number/30;
 			}
-			if(PlayerPrefs.GetInt(MainValue.UNLOCKNUM,1)<MainInfro.Custom+1){
-				PlayerPrefs.SetInt(MainValue.UNLOCKNUM,MainInfro.Custom+1);
+			int unlock=Math.Min(MainInfro.Custom+1,40);
+			if(PlayerPrefs.GetInt(MainValue.UNLOCKNUM,1)<unlock){
+				PlayerPrefs.SetInt(MainValue.UNLOCKNUM,unlock);
 			}
 		}
 		if(MainInfro.GameModel==MainValue.MODE_SHENGCUN&&MainInfro.is_ShengCun_Cry){

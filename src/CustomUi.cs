@@ -288,7 +288,7 @@ public class CustomUi : MonoBehaviour {
         }
         else
         {
-            CustomNum = MainInfro.Custom + 1;
+            CustomNum = System.Math.Min(MainInfro.Custom + 1, 40);
             SenceNum = (CustomNum - 1) / 10 + 1;
         }
 

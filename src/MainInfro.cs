@@ -91,11 +91,15 @@ public class MainInfro {
 
 	/// <summary>
 	/// The chapter a run plays: 1 in survival, else the chapter of stage Custom, 10 stages each.
+	/// A story run past the last stage plays stage 40.
 	/// </summary>
 	public static int NextSence()
 	{
 		if(GameModel==MainValue.MODE_SHENGCUN){
 			return 1;
+		}
+		if(Custom>40){
+			Custom=40;
 		}
 		return (Custom-1)/10+1;
 	}

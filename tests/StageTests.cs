@@ -110,7 +110,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void NextStartsTheNextStageAfterAClearTheSameAfterALossAndSurvivalAgain()
+	public void NextStartsTheNextStageUpToFortyAfterAClearTheSameAfterALossAndSurvivalAgain()
 	{
 		Play.Menu();
 		MainInfro.Custom = 10;
@@ -131,6 +131,31 @@ public class StageTests
 		Play.Click("Next_Button");
 		Assert.Equal(7, MainInfro.Custom);
 		Assert.Equal(MainValue.MODE_RENWU, MainInfro.GameModel);
+
+		Play.Install();
+		PlayerPrefs.SetInt(MainValue.UNLOCKNUM, 40);
+		Play.Restart();
+		Play.Click("Bu_Begin");
+		Play.Wait(0.1f);
+		Play.Click("Day_receive");
+		Play.Stage(9);
+		Assert.Equal(40, MainInfro.Custom);
+		Play.Wait(150f);
+		Assert.Equal(1, Play.Get<CompletSc>("GameOver").result);
+		Play.Click("Over_back");
+		Assert.Equal(40, Play.Saved(MainValue.UNLOCKNUM));
+		Play.Click("Next_Button");
+		Assert.Equal(40, MainInfro.Custom);
+		Assert.Equal(4, MainInfro.Sence);
+		Play.Wait(1f);
+		Assert.True(Play.Shown("RenWu"));
+
+		Play.Menu();
+		MainInfro.Custom = 45;
+		Play.Click("Bu_Story");
+		Play.Wait(1f);
+		Assert.Equal(40, MainInfro.Custom);
+		Assert.Equal(4, MainInfro.Sence);
 
 		Play.Menu();
 		MainInfro.Old_GameMode = MainValue.MODE_SHENGCUN;
