@@ -47,10 +47,7 @@ public class HeartAddSc : MonoBehaviour {
 
 	public void handle_Suc__infiniteLife(){
 		MainInfro.is_Heart_infinite=1;
-		MainInfro.Heart_Number=5;
-		PlayerPrefs.SetInt(MainValue.HEART_NUMBER,MainInfro.Heart_Number);
 		PlayerPrefs.SetInt(MainValue.HEART_INFINITE,1);
-		PlayerPrefs.Save();
-		btn_close();
+		handle_Suc__full_Recover();
 	}
 }
