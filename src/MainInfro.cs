@@ -75,6 +75,7 @@ public class MainInfro {
 		LV_ACHER=PlayerPrefs.GetInt("acher",0);
 		LV_MAGIC=PlayerPrefs.GetInt("magic",0);
 		HPMAX=PlayerPrefs.GetFloat(MainValue.PREHP,10);
+		MpAddLv=PlayerPrefs.GetFloat(MainValue.PREMPADD,0);
 		AtkLv=PlayerPrefs.GetInt(MainValue.PREATK,0);
 		DefLv=PlayerPrefs.GetInt(MainValue.PREDEF,0);
 		SpeedLv=PlayerPrefs.GetInt(MainValue.PRESPEED,0);

@@ -222,16 +222,16 @@ public class MainUi : MonoBehaviour {
         if(isGameStar)
             Miter += X;
 
-        // In this mode the checks run in order, so once Miter passes 100 the first branch matches
-        // whenever HardLv is not 2.
+        // In this mode each stretch of Miter has its own speed level: past 100, 200 and 400 it is
+        // 2, 3 and 4, unless HardLv equals that level.
         if (MainInfro.GameModel == MainValue.MODE_RENWU)
         {
-			if(Miter>100 && HardLv!=2)
+			if(Miter>100 && Miter<=200 && HardLv!=2)
 			{
 				SpeedLv=2;
              
 			}
-			else if(Miter>200 && HardLv!=3)
+			else if(Miter>200 && Miter<=400 && HardLv!=3)
 			{
 				SpeedLv=3;
                 
@@ -298,6 +298,7 @@ public class MainUi : MonoBehaviour {
                     isNoEnmy = true;
                     isNoFall = true;
                     Scour += MainInfro.Sence * 6000 + 3000;
+                    BossHp = 0;
                     // The fourth and later scenes end the run with result 4 instead of starting
                     // another boss.
                     if (!GameOver.activeSelf)

@@ -15,6 +15,7 @@ public class MainValue {
 	public const string PRESPEED="PRESPEED";
 	public const string PREBOOM="PREBOOM";
 	public const string PREHP="PREHP";
+	public const string PREMPADD="PREMPADD";
 	public const string PREITEM="PREITEM";
 	public const string PREPLAY="PREPLAY";
 	public const string HEART_NUMBER="HEART_NUMBER";

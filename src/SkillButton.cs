@@ -30,9 +30,9 @@ public class SkillButton : MonoBehaviour {
 		if(SkillWhat==1)
 		{
 			// The dragon cannot be used while the player is flying.
-			if(MainInfro.dargon_number>=1 && Player_Sc.Action!=Player_Sc.AC_FLY)
+			if(MainInfro.dargon_number>=1 && MainInfro.GoldNumber>=100 && Player_Sc.Action!=Player_Sc.AC_FLY)
 			{
-			// Uses both a dragon charge and 100 gold, with no gold check, so gold can go negative.
+			// Uses both a dragon charge and 100 gold.
 			MainInfro.GoldNumber-=100;
 			// Spawns 7 units behind the player, keeping the prefab's own z and rotation.
 			Instantiate(Dragon,new Vector3(play.transform.position.x-7,play.transform.position.y,Dragon.transform.position.z),Dragon.transform.rotation);

@@ -80,8 +80,8 @@ public class SkillMenuButton : MonoBehaviour {
 				else  if(wich==Wich.MpAdd)
 				{
 					MainInfro.MpAddLv+=1;//mp回复等级加一
-					// MpAddLv is not saved to PlayerPrefs here.
 					NowLv=(int)MainInfro.MpAddLv;
+					PlayerPrefs.SetFloat(MainValue.PREMPADD,MainInfro.MpAddLv);
 				}
 				else if(wich==Wich.Item)
 				{

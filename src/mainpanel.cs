@@ -110,16 +110,15 @@ public class mainpanel : MonoBehaviour
 	
 	void IsAddSee ()
 	{
-		// DayOfYear goes back to 1 in January. When the stored day is higher than today's, the
-		// difference is negative and the bonus is not shown until the day number catches up again.
-		// A stored 0 (first run) always shows the bonus.
+		// Any stored day other than today's shows the bonus, so it also shows when DayOfYear has gone
+		// back to 1 in January. A stored 0 (first run) always shows the bonus.
 		nowDay = System.DateTime.Now.DayOfYear;
 		// This only reads the stored day. Writing today's value back is left to the bonus panel
 		// through setMain, otherwise the bonus would show on every start.
 		oldDay = PlayerPrefs.GetInt (oldStr, 0);
 		Debug.Log ("nowDay" + nowDay);
 
-		if ((nowDay - oldDay) >= 1) {
+		if (nowDay != oldDay) {
 			DayAddObject.SetActive (true);
 			DayAddObject.GetComponent<DayAddSc> ().setMain (this);
 			PanelState (6);
@@ -373,10 +372,9 @@ public class mainpanel : MonoBehaviour
 	
 	void itemAdd (GameObject obj)
 	{
-		// BuyCry charges crystals as part of the test. If the stack is already at 99, the crystals
-		// are spent and nothing is added. Gold items check the cap before charging, so a full
-		// stack costs nothing.
-		if (obj == Bu_defen && BuyCry (MainInfro.defen_pay)) {
+		// BuyCry charges crystals as part of the test, so the cap is checked before it. Gold items
+		// also check the cap before charging, so a full stack costs nothing.
+		if (obj == Bu_defen && MainInfro.defen_number < 99 && BuyCry (MainInfro.defen_pay)) {
 			if (MainInfro.defen_number < 99) {
 				MainInfro.defen_number++;
 				PlayerPrefs.SetInt (MainValue.PREDEFEN, MainInfro.defen_number);
@@ -395,14 +393,14 @@ public class mainpanel : MonoBehaviour
 				MainInfro.dargon_number++;
 				PlayerPrefs.SetInt (MainValue.PREDARGON, MainInfro.dargon_number);
 			}
-		} else if (obj == Bu_hpadd && BuyCry (MainInfro.hpadd_pay)) {
+		} else if (obj == Bu_hpadd && MainInfro.hpadd_number < 99 && BuyCry (MainInfro.hpadd_pay)) {
 			if (MainInfro.hpadd_number < 99) {
 				MainInfro.hpadd_number++;
 				PlayerPrefs.SetInt (MainValue.PREHPADD, MainInfro.hpadd_number);
 			}
 		} else {
-			// Defense and heal buttons land here only when BuyCry failed, and BuyCry has already
-			// opened the crystal panel, so no exchange is attempted for them.
+			// Defense and heal buttons land here only when the stack is full or BuyCry failed, and
+			// BuyCry has then already opened the crystal panel, so no exchange is attempted for them.
 			if (obj != Bu_defen && obj != Bu_hpadd) {
 				
 				GoldAdd (obj);

@@ -34,6 +34,11 @@ public class GameTests
 		Assert.Equal(2, MainUi.SpeedLv);
 		Assert.Equal("Main Camera", Play.Find("SpeedUp(Clone)").transform.parent.name);
 		Assert.Equal(0.307f, Play.Get<UISprite>("Power_Bar").fillAmount, 3);
+		Play.Wait(10f);
+		Assert.Equal(3, MainUi.SpeedLv);
+		Play.Wait(18f);
+		Assert.Equal(4, MainUi.SpeedLv);
+		Assert.False(Play.Shown("GameOver"));
 	}
 
 	[Fact]
@@ -96,6 +101,8 @@ public class GameTests
 		Assert.True(Play.Shown("GameOver"));
 		Assert.Equal(4, Play.Get<CompletSc>("GameOver").result);
 		Assert.False(Play.Shown("Relife"));
+		Play.Wait(0.5f);
+		Assert.Equal(36000, MainUi.Scour);
 		Play.Click("Over_back");
 		Play.Wait(1.1f);
 		Assert.Equal("成功", Play.Text("Sucess_state"));
@@ -168,6 +175,11 @@ public class GameTests
 		Assert.False(Play.Shown("Act_effect"));
 		Play.Click("Skill_dragon");
 		Assert.Equal(1, MainUi.DrangonNumber);
+		MainInfro.dargon_number = 1;
+		MainInfro.GoldNumber = 50;
+		Play.Click("Skill_dragon");
+		Assert.Equal(50, MainInfro.GoldNumber);
+		Assert.Equal(1, MainInfro.dargon_number);
 
 		Play.Click("Skill_defen");
 		Assert.Equal(3, MainUi.isDefan);

@@ -99,6 +99,12 @@ public class MenuTests
 		Play.Wait(0.1f);
 		Assert.False(Play.Shown("DayAddObject"));
 		Assert.Equal(new Vector3(0, 20, 0), Play.At("mainMenu"));
+
+		PlayerPrefs.SetInt("OldDay", DateTime.Now.DayOfYear + 1);
+		Play.Restart();
+		Play.Click("Bu_Begin");
+		Play.Wait(0.1f);
+		Assert.True(Play.Shown("DayAddObject"));
 	}
 
 	[Fact]

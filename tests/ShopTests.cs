@@ -40,6 +40,14 @@ public class ShopTests
 		Play.Click("Bu_Dragon");
 		Assert.Equal(99, MainInfro.dargon_number);
 		Assert.Equal(200, MainInfro.GoldNumber);
+		MainInfro.defen_number = 99;
+		MainInfro.hpadd_number = 99;
+		Play.Click("Bu_Defen");
+		Play.Click("Bu_hpadd");
+		Assert.Equal(99, MainInfro.defen_number);
+		Assert.Equal(99, MainInfro.hpadd_number);
+		Assert.Equal(7, Play.Saved(MainValue.PRECRY));
+		Assert.False(Play.Shown("shuijing_ctrl"));
 
 		MainInfro.GoldNumber = 50;
 		MainInfro.CryNumber = 10;
@@ -122,6 +130,10 @@ public class ShopTests
 		Play.Click("Sk_MaxHp");
 		Assert.Equal(12f, MainInfro.HPMAX);
 		Assert.Equal(12f, PlayerPrefs.GetFloat(MainValue.PREHP));
+		Play.Click("Sk_MpAdd");
+		Play.Restart();
+		Assert.Equal(1f, MainInfro.MpAddLv);
+		Assert.Equal(99800, MainInfro.GoldNumber);
 	}
 
 	[Fact]
