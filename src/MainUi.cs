@@ -337,7 +337,7 @@ public class MainUi : MonoBehaviour {
         if (MainInfro.GameModel == MainValue.MODE_SHENGCUN)
         {
             // Shows the boss HP left as a fraction of the HP it started the scene with.
-            Misp.fillAmount = BossHp*1.0f/BossHpMax;
+            Misp.fillAmount = BossHp/BossHpMax;
         }
         else
         {

@@ -13,7 +13,7 @@ public class ScreenUiFix : MonoBehaviour {
 		screenWidth=Screen.width;
 		// Only x is scaled, by the ratio of the screen aspect to the design aspect; e.g. 16:9
 		// against 5:3 gives about 1.067.
-		float n=screenWidth/(screenHight*1.0f);
+		float n=screenWidth/screenHight;
 		float n1=Owidth/Oheight;
 		float scale=n/n1;
 		for(int i=0;i<cam.Length;i++)

@@ -28,7 +28,7 @@ public class TopMenuSc : MonoBehaviour
 						// Each full 900 seconds overdue is one refilled heart; for example, 2000
 						// seconds overdue gives 2 hearts, and the 200-second remainder carries
 						// into the next countdown.
-						TempHeartNum = (int)((-startTime) / (15 * 60));//求当前时间与保存时间的差值
+						TempHeartNum = (-startTime) / (15 * 60);//求当前时间与保存时间的差值
 						#region
 						if (TempHeartNum > 0) {
 								MainInfro.Heart_Number += TempHeartNum;//在加上计算后的体力数量

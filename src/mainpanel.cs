@@ -326,7 +326,7 @@ public class mainpanel : MonoBehaviour
 		// Shengcun_SaveTime is an absolute time in whole seconds; Ticks are 100 ns units, so
 		// dividing by 1e7 gives seconds and startTime is the seconds left on the survival
 		// cooldown. Zero or less means the cooldown has already run out.
-		startTime = MainInfro.Shengcun_SaveTime - (int)(System.DateTime.Now.Ticks / (int)(1e7));
+		startTime = MainInfro.Shengcun_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000L);
 		if (startTime <= 0) {	
 			MainInfro.is_ShengCun_Cry = true;
 		}
