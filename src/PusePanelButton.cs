@@ -12,8 +12,7 @@ public class PusePanelButton : MonoBehaviour {
 	void Start () {
 		ui=Camera.mainCamera.GetComponent<MainUi>();
 		if(button==Button.music){
-			bool is_play=MainInfro.isMusic;
-			if(!is_play){
+			if(!MainInfro.isMusic){
 				bc.spriteName="music_p";
 			}else{
 				bc.spriteName="music";

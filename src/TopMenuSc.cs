@@ -144,10 +144,9 @@ public class TopMenuSc : MonoBehaviour
 										second = endTime % 60;
 										// Pads minutes and seconds to two digits; for example, 125
 										// seconds shows as 02:05.
-										string str = second < 10 ? ":0" : ":";                                       
-										string temp = minute < 10 ? "0" : string.Empty;
-										string result = temp + minute + str + second;
-										La_NumberHeart.text = result;
+										string secondPad = second < 10 ? ":0" : ":";                                       
+										string minutePad = minute < 10 ? "0" : string.Empty;
+										La_NumberHeart.text = minutePad + minute + secondPad + second;
 										startTime = endTime;
 								} else {
 										// The heart count is saved straight away so a restart does
