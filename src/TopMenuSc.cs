@@ -53,14 +53,14 @@ public class TopMenuSc : MonoBehaviour
 				// The countdown is ticked once per second from here, so startTime must already be
 				// final before this call.
 				InvokeRepeating ("timeAdd", 0f, 1f);
-				FlashStar (MainInfro.Heart_Number);
+				FlashHeart (MainInfro.Heart_Number);
 		}
 
 		/// <summary>
 		/// Lights the first number hearts white and darkens the rest; a number outside 0 to 5
 		/// leaves the colours unchanged but is still recorded.
 		/// </summary>
-		private void FlashStar (int number)
+		private void FlashHeart (int number)
 		{ 
                 switch (number) {
 				case 0:			
@@ -133,7 +133,7 @@ public class TopMenuSc : MonoBehaviour
 		{
 				//判断心的颜色
 				if (Old_Number != MainInfro.Heart_Number) {
-						FlashStar (MainInfro.Heart_Number);
+						FlashHeart (MainInfro.Heart_Number);
 				}
 				//体力倒数
 				if (MainInfro.is_Heart_infinite == 0) {
@@ -152,7 +152,7 @@ public class TopMenuSc : MonoBehaviour
 										// The heart count is saved straight away so a restart does
 										// not lose it; a new countdown starts only while below 5.
 										MainInfro.Heart_Number++;
-										FlashStar (MainInfro.Heart_Number);
+										FlashHeart (MainInfro.Heart_Number);
 										PlayerPrefs.SetInt (MainValue.HEART_NUMBER, MainInfro.Heart_Number);
 										if (MainInfro.Heart_Number < 5) {
 												MainInfro.Heart_SaveTime = (int)((DateTime.Now.AddMinutes (15).Ticks) / 10000000L);
