@@ -234,22 +234,22 @@ public class CustomUi : MonoBehaviour {
     //设置title
     private void SetTitle(int Num)
     {
-        string str = "1";
+        string titleText = "1";
         switch (Num) {
             case 1:
-                str = "第一章:北方森林";
+                titleText = "第一章:北方森林";
                 break;
             case 2:
-                str = "第二章:日暮丘陵";
+                titleText = "第二章:日暮丘陵";
                 break;
             case 3:
-                str = "第三章:熔岩洞穴";
+                titleText = "第三章:熔岩洞穴";
                 break;
             case 4:
-                str = "第四章:冰雪极地";
+                titleText = "第四章:冰雪极地";
                 break;
         }
-        title.text = str;
+        title.text = titleText;
     }
 
     //关卡左右切换

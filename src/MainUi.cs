@@ -218,9 +218,9 @@ public class MainUi : MonoBehaviour {
     {
         // This is camera travel since the last UI update. OldMiter is refreshed at the end of this
         // method.
-        float X = camera.transform.position.x-OldMiter;
+        float travel = camera.transform.position.x-OldMiter;
         if(isGameStar)
-            Miter += X;
+            Miter += travel;
 
         // In this mode each stretch of Miter has its own speed level: past 100, 200 and 400 it is
         // 2, 3 and 4, unless HardLv equals that level.
@@ -353,20 +353,20 @@ public class MainUi : MonoBehaviour {
     {
         if (Scour > NowScour)
         {
-            int temp=Scour - NowScour;
-            if (temp > 1000)
+            int gap=Scour - NowScour;
+            if (gap > 1000)
             {
                 NowScour += 1000;
             }
-            else if (temp > 100)
+            else if (gap > 100)
             {
                 NowScour += 100;
             }
-            else if (temp > 30)
+            else if (gap > 30)
             {
                 NowScour += 10;
             }
-            else if (temp >= 1)
+            else if (gap >= 1)
             {
                 NowScour += 1;
             }

@@ -98,10 +98,10 @@ public class RenWuSc : MonoBehaviour {
 	/// </summary>
 	public int IsNumber(UILabel label,int wich,int count,UISprite sprite)//判断是否积计数 计数器对象  处理对象 计数条件 是否附带上滑动条
 	{
-		int n=0;
+		int tally=0;
 		if(wich==0)
 		{
-			n=GameStatic.R_Dragon;
+			tally=GameStatic.R_Dragon;
 			if(GameStatic.R_Dragon<count)
 				label.text=GameStatic.R_Dragon+"/"+count;
 			else
@@ -109,7 +109,7 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==1)
 		{
-			n=GameStatic.R_gold;
+			tally=GameStatic.R_gold;
 			if(GameStatic.R_gold<count)
 				label.text=GameStatic.R_gold+"/"+count;
 			else
@@ -117,7 +117,7 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==2)
 		{
-			n=GameStatic.R_Jy;
+			tally=GameStatic.R_Jy;
 			if(GameStatic.R_Jy<count)
 				label.text=GameStatic.R_Jy+"/"+count;
 			else
@@ -127,7 +127,7 @@ public class RenWuSc : MonoBehaviour {
 		{
 			// The monster goal adds three separate kill counters, e.g. 4+2+1 gives 7 toward the
 			// target.
-			n=GameStatic.R_Ty+GameStatic.R_Lr+GameStatic.R_Yz;
+			tally=GameStatic.R_Ty+GameStatic.R_Lr+GameStatic.R_Yz;
 			if(GameStatic.R_Ty+GameStatic.R_Lr+GameStatic.R_Yz<count)
 				label.text=GameStatic.R_Ty+GameStatic.R_Lr+GameStatic.R_Yz+"/"+count;
 			else
@@ -135,7 +135,7 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==4)
 		{
-			n=GameStatic.R_power;
+			tally=GameStatic.R_power;
 			if(GameStatic.R_power<count)
 				label.text=GameStatic.R_power+"/"+count;
 			else
@@ -143,9 +143,9 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==5)
 		{
-			// n takes the best combo seen before this frame's update, so a new high combo counts
+			// tally takes the best combo seen before this frame's update, so a new high combo counts
 			// one frame later.
-			n=isHit;
+			tally=isHit;
 			if(isHit<MainUi.HitCount)
 				isHit=MainUi.HitCount;
 			if(isHit<count)
@@ -155,7 +155,7 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==6)
 		{
-			n=GameStatic.R_superhit;
+			tally=GameStatic.R_superhit;
 			if(GameStatic.R_superhit<count)
 				label.text=GameStatic.R_superhit+"/"+count;
 			else
@@ -163,9 +163,9 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==7)
 		{
-			n=GameStatic.R_Nodem;
+			tally=GameStatic.R_Nodem;
 			// The no-damage goal shows a fail text unless R_Nodem is exactly 1, yet still scores
-			// by n>=count.
+			// by tally>=count.
 			if(GameStatic.R_Nodem==1)
 				label.text=GameStatic.R_Nodem+"/"+count;
 			else
@@ -173,7 +173,7 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==8)
 		{
-			n=GameStatic.R_DesZh;
+			tally=GameStatic.R_DesZh;
 			if(GameStatic.R_DesZh<count)
 				label.text=GameStatic.R_DesZh+"/"+count;
 			else
@@ -181,7 +181,7 @@ public class RenWuSc : MonoBehaviour {
 		}
 		else if(wich==9)
 		{
-			n=GameStatic.R_addItem;
+			tally=GameStatic.R_addItem;
 			if(GameStatic.R_addItem<count)
 				label.text=GameStatic.R_addItem+"/"+count;
 			else
@@ -191,10 +191,10 @@ public class RenWuSc : MonoBehaviour {
 		if(sprite)
 		{
 			// With count 0 this divides by zero; otherwise e.g. 3 of 5 gives a fill of 0.6.
-			sprite.fillAmount=n*1.0f/count;
+			sprite.fillAmount=tally*1.0f/count;
 		}
 		
-		if(n>=count)
+		if(tally>=count)
 			return 1;
 		else
 			return 0;

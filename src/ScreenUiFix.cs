@@ -13,9 +13,9 @@ public class ScreenUiFix : MonoBehaviour {
 		screenWidth=Screen.width;
 		// Only x is scaled, by the ratio of the screen aspect to the design aspect; e.g. 16:9
 		// against 5:3 gives about 1.067.
-		float n=screenWidth/screenHight;
-		float n1=Owidth/Oheight;
-		float scale=n/n1;
+		float screenAspect=screenWidth/screenHight;
+		float designAspect=Owidth/Oheight;
+		float scale=screenAspect/designAspect;
 		for(int i=0;i<cam.Length;i++)
 		{
 			cam[i].transform.localScale=new Vector3(cam[i].transform.localScale.x*scale,cam[i].transform.localScale.y,cam[i].transform.localScale.z);
