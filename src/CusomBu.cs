@@ -22,7 +22,7 @@ public class CusomBu : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-	// BigMap is looked up here but is never used in the shown code.
+	// BigMap is looked up here but is never used.
 	BigMap=GameObject.Find("BigMap");
 	}
 	
